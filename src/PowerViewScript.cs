@@ -23,7 +23,7 @@ public class PowerViewScript : MonoBehaviour {
 		{
 			transform.Rotate(customRotVec * 500 * Time.deltaTime);
 			// It stays visible while either of the two player states holds a power-up.
-			if(mainScript.playerState == PlayerState.NONE && mainScript.playerStateTwo == PlayerState.NONE)
+			if(mainScript.playerState == PlayerState.Ordinary && mainScript.playerStateTwo == PlayerState.Ordinary)
 			{
 				gameObject.active = false;
 			}	

@@ -56,7 +56,7 @@ public class ScoreManager : MonoBehaviour {
 				multiplier = 2;
 			}
 			
-			if(mainScript.playerState == PlayerState.NONE)
+			if(mainScript.playerState == PlayerState.Ordinary)
 			{
 				multiplier = 1;
 				distMultiplier = 1 + (1*GetMissionNumber());
