@@ -146,10 +146,18 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>
+		/// Sets the flag of the object and all its children, then sends the messages.
+		/// </summary>
 		public void SetActiveRecursively(bool state)
 		{
-			active = state;
-			foreach (Transform child in transform.children.ToArray()) child.gameObject.SetActiveRecursively(state);
+			List<GameObject> changed = new List<GameObject>();
+			Engine.Walk(this, go =>
+			{
+				if (go.selfActive != state) changed.Add(go);
+				go.selfActive = state;
+			});
+			changed.ForEach(Engine.ActiveChanged);
 		}
 
 		public GameObject gameObject { get { return this; } }
