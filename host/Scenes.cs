@@ -57,6 +57,182 @@ public static class Scenes
 		return asset;
 	}
 
+	static Collider Box(GameObject go, string tag, bool trigger, float width, float height, float depth, float centerY = 0)
+	{
+		Collider box = go.AddComponent<Collider>();
+		go.tag = tag;
+		box.isTrigger = trigger;
+		box.size = new Vector3(width, height, depth);
+		box.center = new Vector3(0, centerY, 0);
+		return box;
+	}
+
+	static Animation Clips(GameObject go, params string[] namesAndLengths)
+	{
+		Animation animation = go.AddComponent<Animation>();
+		for (int i = 0; i < namesAndLengths.Length; i += 2)
+		{
+			AnimationClip clip = Asset<AnimationClip>(namesAndLengths[i]);
+			clip.length = float.Parse(namesAndLengths[i + 1], System.Globalization.CultureInfo.InvariantCulture);
+			animation.AddClip(clip, clip.name);
+		}
+		return animation;
+	}
+
+	/// <summary>
+	/// The runner: its controller, both character rigs, the camera point with the main camera and
+	/// its audio, the power-up sphere, the shadow and the magnet's range.
+	/// </summary>
+	static void Runner(ClickManagerScript click)
+	{
+		GameObject runner = Obj("MainPlayer", null);
+		runner.tag = "Player";
+		CharacterController controller = runner.AddComponent<CharacterController>();
+		controller.size = new Vector3(1.5f, 2, 1);
+		controller.center = new Vector3(0, 1, 0);
+		PlayerControllerScript player = runner.AddComponent<PlayerControllerScript>();
+		player.clickManagerScript = click;
+		player.jumpHeight = 30;
+		player.charTextureArr = new Texture[] { Asset<Texture>("joseph"), Asset<Texture>("hong") };
+		string[] clips = { "run", "0.8", "jump", "0.6", "jump2", "0.6", "idle", "1", "roll", "1", "hit", "0.5", "death", "1", "death2", "1", "step_right", "0.6", "step_left", "0.6" };
+		foreach (string rig in new[] { "animation", "girlv2" })
+		{
+			GameObject model = Obj(rig, runner);
+			Clips(model, clips);
+			if (rig == "animation") Obj("low_poly3", model).AddComponent<Renderer>();
+			GameObject hand = model;
+			foreach (string part in "group19/nurbsCircle15/nurbsCircle7/R_wrist_sj/joint23/Mag".Split('/')) hand = Obj(part, hand);
+			model.SetActiveRecursively(false);
+		}
+		player._animationClip = new AnimationClip[10];
+		for (int i = 0; i < 10; i++) player._animationClip[i] = runner.transform.Find("animation").animation[clips[2 * i]].clip;
+		GameObject point = Obj("Point", runner, 0, 7, -12);
+		GameObject camera = Obj("Main Camera", point);
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>().farClipPlane = 150;
+		GameObject audio = Obj("AudioManager", camera);
+		audio.AddComponent<AudioSource>();
+		audio.AddComponent<AudioManager>()._audio = new AudioClip[] { Asset<AudioClip>("coin"), Asset<AudioClip>("power_up") };
+		GameObject sphere = Obj("shield_power", runner);
+		sphere.AddComponent<Renderer>();
+		sphere.AddComponent<PowerViewScript>()._sphereTex = new Texture[] { Asset<Texture>("shield_sphere"), Asset<Texture>("sprint_sphere") };
+		sphere.active = false;
+		Obj("Blob Shadow", runner);
+		Box(Obj("PowerRange", runner), "PowerRange", true, 20, 6, 40, 1).center = new Vector3(0, 1, 10);
+	}
+
+	/// <summary>
+	/// The prefabs that the track copies (coin, three platforms, marker, tutorial prompt) and the
+	/// pools in the scene, inactive at start: obstacles in the order the tutorial's indices
+	/// expect, power-ups, the middle tree, coin patterns and Luka enemies.
+	/// </summary>
+	static void Track(ABCD track, ObjectPoolingScript pool)
+	{
+		GameObject coin = Obj("Coin", null);
+		Box(coin, "Coins", true, 1.5f, 1.5f, 1.5f);
+		coin.AddComponent<CoinsScript>();
+		pool._coinPrefab = Engine.Prefab(coin);
+		track.platform = Platform("Platform", false);
+		track.platform1 = Platform("Platform1", false);
+		track.platform2 = Platform("Platform2", true);
+		track.emptyGO = Engine.Prefab(Obj("EmptyGO", null));
+		track.numPlatforms = 5;
+		GameObject prompt = Obj("TutorialTrigger", null);
+		Box(prompt, "Untagged", true, 17, 12, 1);
+		prompt.AddComponent<TutorialScript>();
+		pool.tutorialPrefab = Engine.Prefab(prompt);
+
+		string[] kinds = { "BarricadeBig", "Drum", "BarricadeSmall_1", "BarricadeBig", "Stone", "Drum", "BarricadeBig", "BarricadeSmall_1", "Stone", "Drum", "BarricadeSmall_1", "BarricadeSmall_1", "Drum", "Stone", "BarricadeSmall_1" };
+		pool._obstaclePoolArr = Array.ConvertAll(kinds, Obstacle);
+		string[] powers = { "Multiplier", "CoinDouble", "Magnet", "Sprinter", "Shield" };
+		pool._powerUpsPoolArr = Array.ConvertAll(powers, tag =>
+		{
+			GameObject power = Pooled(tag);
+			Box(power, tag, true, 2, 2, 2);
+			power.AddComponent<PowerUpScript>();
+			GameObject effect = Obj("FX_powerUp", power);
+			Clips(effect, "sparkle", "1");
+			effect.AddComponent<ParticlesScript>();
+			return power;
+		});
+		pool._middleTree = Pooled("MiddleTree");
+		pool._middleTree.AddComponent<ObstacleScript>();
+		Box(Obj("Branch", pool._middleTree), "SlideOb", false, 5, 2.5f, 1, 2.75f).gameObject.AddComponent<SlidingObstacleTriggerScript>();
+		pool.coinPatternArr = new GameObject[2];
+		for (int i = 0; i < pool.coinPatternArr.Length; i++)
+		{
+			GameObject pattern = pool.coinPatternArr[i] = Pooled("CoinPattern");
+			for (int k = 0; k < 5; k++)
+			{
+				GameObject patternCoin = Obj("CoinPat", pattern, 0, 1, 8 - 4 * k);
+				Box(patternCoin, "CoinPat", true, 1.5f, 1.5f, 1.5f);
+				patternCoin.AddComponent<CoinsScript>();
+			}
+			Obj("DeactivatePattern", pattern, 0, 0, 12).AddComponent<DeactivatePattern>();
+		}
+		pool.lukaPoolArr = new GameObject[3];
+		for (int i = 0; i < pool.lukaPoolArr.Length; i++)
+		{
+			GameObject luka = pool.lukaPoolArr[i] = Pooled("LukaEnemy");
+			luka.AddComponent<MoveLukaScript>();
+			GameObject body = Obj("Luka", luka);
+			Box(body, "Luka", false, 2, 2.5f, 1.5f, 0.25f);
+			Clips(Obj("Model", body), "Hit", "0.5", "Death", "0.5").playAutomatically = false;
+			Box(Obj("LukaTop", body), "LukaTop", false, 2, 2.5f, 0.2f, 2.75f);
+		}
+		GameObject flipbook = Obj("Flipbook", null, 0, 3, 20);
+		flipbook.AddComponent<Renderer>();
+		flipbook.AddComponent<TextureScript>().textures = new Texture[] { Asset<Texture>("flip1"), Asset<Texture>("flip2"), Asset<Texture>("flip3") };
+		foreach (GameObject pooled in pool._obstaclePoolArr) pooled.SetActiveRecursively(false);
+		foreach (GameObject pooled in pool._powerUpsPoolArr) pooled.SetActiveRecursively(false);
+		foreach (GameObject pooled in pool.coinPatternArr) pooled.SetActiveRecursively(false);
+		foreach (GameObject pooled in pool.lukaPoolArr) pooled.SetActiveRecursively(false);
+		pool._middleTree.SetActiveRecursively(false);
+	}
+
+	static GameObject Pooled(string name)
+	{
+		return Obj(name, null, 0, 0, -1000);
+	}
+
+	/// <summary>
+	/// A pooled obstacle: a solid part (slid under on a big barricade, jumped over on a small
+	/// one, else a lane block) and the trigger that counts the jump or the roll.
+	/// </summary>
+	static GameObject Obstacle(string kind)
+	{
+		GameObject obstacle = Pooled(kind);
+		obstacle.AddComponent<ObstacleScript>();
+		if (kind == "BarricadeBig")
+		{
+			Box(Obj("Beam", obstacle), "SlideOb", false, 5, 2.5f, 1, 2.75f).gameObject.AddComponent<SlidingObstacleTriggerScript>();
+			Box(Obj("RollTrigger", obstacle), "RollObs", true, 5, 1.5f, 1, 0.75f);
+		}
+		else if (kind == "BarricadeSmall_1")
+		{
+			Box(Obj("Bar", obstacle), "Obstacles", false, 5, 1.5f, 1, 0.75f);
+			Box(Obj("JumpTrigger", obstacle), "JumpObs", true, 5, 2, 1, 3.5f);
+		}
+		else Box(Obj("Body", obstacle), "Obstacles", false, 4, 3, 2, 1.5f);
+		return obstacle;
+	}
+
+	/// <summary>
+	/// A 45-unit platform: its ground, a waypoint with its check point, and at its far end the
+	/// marker that removes it once the camera has passed.
+	/// </summary>
+	static GameObject Platform(string name, bool cameraDown)
+	{
+		GameObject platform = Obj(name, null);
+		Box(Obj("Ground", platform), "Untagged", false, 17, 1, 45, -0.5f).center = new Vector3(0, -0.5f, 22.5f);
+		GameObject waypoint = Obj("Waypoint", platform, 0, 0, 22.5f);
+		waypoint.AddComponent<Renderer>();
+		waypoint.AddComponent<WaypointsScript>()._checkPoint = Obj("_checkPoint", waypoint);
+		Obj("End", platform, 0, 0, 45).AddComponent<EnvironmentDestroyer>();
+		if (cameraDown) Box(Obj("CameraDown", platform, 0, 0, 30), "Untagged", true, 17, 10, 10).gameObject.AddComponent<CameraDownScript>();
+		return Engine.Prefab(platform);
+	}
+
 	static void Splash()
 	{
 		Obj("Splash", null).AddComponent<SplashScript>();
@@ -79,12 +255,11 @@ public static class Scenes
 		click.scoreScript = score;
 		click._gameStateValue = main;
 
-		GameObject camera = Obj("Main Camera", null);
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>().farClipPlane = 150;
-		GameObject audio = Obj("AudioManager", camera);
-		audio.AddComponent<AudioSource>();
-		audio.AddComponent<AudioManager>()._audio = new AudioClip[] { Asset<AudioClip>("coin"), Asset<AudioClip>("power_up") };
+		ObjectPoolingScript pool = manager.AddComponent<ObjectPoolingScript>();
+		manager.AddComponent<SwipeScript>();
+		ABCD track = manager.AddComponent<ABCD>();
+		Runner(click);
+		Track(track, pool);
 
 		GameObject ui = Obj("UI Root", null);
 		GameObject menu = click.Main_menuHUD = Obj("Main_menuHUD", ui);
@@ -165,7 +340,11 @@ public static class Scenes
 		Label("Label", click.DailyCoinsToken);
 		score.MissionToken = Obj("MissionToken", ui, 0, 530.6672f, 0);
 		Label("Label", score.MissionToken);
-		foreach (GameObject hidden in new GameObject[] { play, pause, over, shop, me, missions, click.Splash, click.DailyCoinsToken, score.MissionToken })
+		main.Roll = Label("Roll", ui, "Swipe down to roll").gameObject;
+		main.Jump = Label("Jump", ui, "Swipe up to jump").gameObject;
+		main.Left = Label("Left", ui, "Swipe left").gameObject;
+		main.Right = Label("Right", ui, "Swipe right").gameObject;
+		foreach (GameObject hidden in new GameObject[] { play, pause, over, shop, me, missions, click.Splash, click.DailyCoinsToken, score.MissionToken, main.Roll, main.Jump, main.Left, main.Right })
 		{
 			hidden.SetActiveRecursively(false);
 		}

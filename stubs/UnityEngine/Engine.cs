@@ -112,15 +112,19 @@ namespace UnityEngine
 					else Call(t.owner, t.method, new object[0]);
 				}
 			}
-			foreach (GameObject go in Live())
+			for (bool more = true; more; )
 			{
-				foreach (Component c in go.components.ToArray())
+				more = false;
+				foreach (GameObject go in Live())
 				{
-					if (go.selfActive && !go.destroyed && !c.started && c.awoken)
+					foreach (Component c in go.components.ToArray())
 					{
-						c.started = true;
-						IEnumerator routine = Call(c, "Start", new object[0]) as IEnumerator;
-						if (routine != null) Step((MonoBehaviour)c, routine);
+						if (go.selfActive && !go.destroyed && !c.started && c.awoken)
+						{
+							c.started = more = true;
+							IEnumerator routine = Call(c, "Start", new object[0]) as IEnumerator;
+							if (routine != null) Step((MonoBehaviour)c, routine);
+						}
 					}
 				}
 			}
@@ -265,7 +269,16 @@ namespace UnityEngine
 			MethodInfo method = Method(c.GetType(), name);
 			if (method == null) return null;
 			int count = method.GetParameters().Length;
-			return method.Invoke(c, count == args.Length ? args : count == 0 ? new object[0] : new object[] { null });
+			try
+			{
+				return method.Invoke(c, count == args.Length ? args : count == 0 ? new object[0] : new object[] { null });
+			}
+			catch (TargetInvocationException e)
+			{
+				// As in the engine, a script's exception is logged and the frame goes on.
+				Console.WriteLine("exception in " + c.GetType().Name + "." + name + ": " + e.InnerException.Message);
+				return null;
+			}
 		}
 
 		internal static MethodInfo Method(Type type, string name)
