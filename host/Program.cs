@@ -120,7 +120,7 @@ public static class Program
 		for (int i = 0; i < go.transform.childCount; i++) Console.WriteLine("  child " + go.transform.GetChild(i).name);
 		foreach (Component c in go.components)
 		{
-			if (!(c is MonoBehaviour)) continue;
+			if (c is Transform) continue;
 			Console.WriteLine("  " + c.GetType().Name);
 			foreach (MemberInfo m in c.GetType().GetMembers(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 			{

@@ -9,6 +9,7 @@ public static class Scenes
 	{
 		Engine.scenes["splash"] = Splash;
 		Engine.scenes["templeRun"] = TempleRun;
+		Engine.scenes["inventory"] = Inventory;
 	}
 
 	static GameObject Obj(string name, GameObject parent, float x = 0, float y = 0, float z = 0)
@@ -231,6 +232,58 @@ public static class Scenes
 		Obj("End", platform, 0, 0, 45).AddComponent<EnvironmentDestroyer>();
 		if (cameraDown) Box(Obj("CameraDown", platform, 0, 0, 30), "Untagged", true, 17, 10, 10).gameObject.AddComponent<CameraDownScript>();
 		return Engine.Prefab(platform);
+	}
+
+	static InvBaseItem Item(int id, string name, InvBaseItem.Slot slot, int minLevel, int maxLevel)
+	{
+		GameObject model = Engine.Prefab(Obj(name + " model", null));
+		return new InvBaseItem { id = id, name = name, slot = slot, minItemLevel = minLevel, maxItemLevel = maxLevel, attachment = model };
+	}
+
+	static T Slot<T>(string name, GameObject parent) where T : UIItemSlot
+	{
+		T slot = Obj(name, parent).AddComponent<T>();
+		slot.label = Label("Label", slot.gameObject);
+		return slot;
+	}
+
+	/// <summary>
+	/// The NGUI inventory example: a database of four items in two slots, a character that equips
+	/// two known ids and an unknown one, with an attachment point in its hand, a button that
+	/// equips a random item, an equipment slot, two storage slots (the first holding an item) and
+	/// one slot with neither, and a viewport camera between two anchors.
+	/// </summary>
+	static void Inventory()
+	{
+		GameObject camera = Obj("Main Camera", null, 0, 0, -10);
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		InvDatabase database = Obj("Database", null).AddComponent<InvDatabase>();
+		database.items.Add(Item(1, "Sword", InvBaseItem.Slot.Weapon, 1, 5));
+		database.items.Add(Item(2, "Axe", InvBaseItem.Slot.Weapon, 3, 8));
+		database.items.Add(Item(3, "Buckler", InvBaseItem.Slot.Shield, 1, 3));
+		database.items.Add(Item(4, "Tower shield", InvBaseItem.Slot.Shield, 5, 10));
+		GameObject character = Obj("Character", null);
+		InvEquipment equipment = character.AddComponent<InvEquipment>();
+		character.AddComponent<EquipItems>().itemIDs = new int[] { 1, 3, 99 };
+		Obj("Hand", character, 0.5f, 1, 0).AddComponent<InvAttachmentPoint>().slot = InvBaseItem.Slot.Weapon;
+		Obj("RandomItemButton", null).AddComponent<EquipRandomItem>().equipment = equipment;
+		GameObject ui = Obj("UI Root", null);
+		UIEquipmentSlot weapon = Slot<UIEquipmentSlot>("WeaponSlot", ui);
+		weapon.equipment = equipment;
+		weapon.slot = InvBaseItem.Slot.Weapon;
+		UIItemStorage storage = Obj("Storage", ui).AddComponent<UIItemStorage>();
+		storage.Replace(0, new InvGameItem(2, database.items[1]) { itemLevel = 4 });
+		for (int i = 0; i < 2; i++)
+		{
+			UIStorageSlot slot = Slot<UIStorageSlot>("StorageSlot" + i, storage.gameObject);
+			slot.storage = storage;
+			slot.slot = i;
+		}
+		Slot<UIStorageSlot>("LooseSlot", ui);
+		UIViewport viewport = Obj("ViewportCamera", null).AddComponent<UIViewport>();
+		viewport.topLeft = Obj("TopLeft", null, -2, 1.5f, 0).transform;
+		viewport.bottomRight = Obj("BottomRight", null, 2, -1.5f, 0).transform;
 	}
 
 	static void Splash()

@@ -41,8 +41,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void Reset()
 		{
-			objects.ForEach(go => go.destroyed = true);
-			objects.Clear();
+			foreach (GameObject go in Live()) DestroyNow(go);
 			doomed.Clear();
 			timers.Clear();
 			touching.Clear();
