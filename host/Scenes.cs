@@ -292,8 +292,9 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// The game: the game manager's scripts, the menu and in-game HUDs, and the camera with its
-	/// audio. Among the panels only the main menu is active at start.
+	/// The game: the game manager's scripts (made first, so they update first), the runner with
+	/// its camera, the track's prefabs and pools, and the menu and in-game HUDs. Among the panels
+	/// only the main menu is active at start.
 	/// </summary>
 	static void TempleRun()
 	{

@@ -183,7 +183,9 @@ public class GameplayTests
 		play.Do("run 7");
 		Score.CoinsCollected(3);
 		Place(drum, 0, Runner.position.z + 10);
-		Assert.Contains("Flurry: Obstacle hit by Drum", play.Do("run 0.5"));
+		string printed = play.Do("run 0.5");
+		Assert.Contains("Flurry: Obstacle hit by Drum", printed);
+		Assert.Contains("Flurry: User has scored between 0 and 1000", printed);
 		Assert.Equal(GameState.GameOver, Main.gameState);
 		Assert.NotNull(Play.Find("Game_playHUD"));
 		int distance = Score.distance;
