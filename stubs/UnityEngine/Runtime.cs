@@ -76,12 +76,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void DeleteAll()
-		{
-			values.Clear();
-			Save();
-		}
-
 		public static int GetInt(string key)
 		{
 			object value;
