@@ -1,6 +1,7 @@
 // The game's scenes, built in code as the engine would load them: the objects that the scripts
 // look up or take as fields, with the values a scene would set. Art is a blank placeholder.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static class Scenes
@@ -184,11 +185,10 @@ public static class Scenes
 		GameObject flipbook = Obj("Flipbook", null, 0, 3, 20);
 		flipbook.AddComponent<Renderer>();
 		flipbook.AddComponent<TextureScript>().textures = new Texture[] { Asset<Texture>("flip1"), Asset<Texture>("flip2"), Asset<Texture>("flip3") };
-		foreach (GameObject pooled in pool._obstaclePoolArr) pooled.SetActiveRecursively(false);
-		foreach (GameObject pooled in pool._powerUpsPoolArr) pooled.SetActiveRecursively(false);
-		foreach (GameObject pooled in pool.coinPatternArr) pooled.SetActiveRecursively(false);
-		foreach (GameObject pooled in pool.lukaPoolArr) pooled.SetActiveRecursively(false);
-		pool._middleTree.SetActiveRecursively(false);
+		foreach (GameObject pooled in pool._obstaclePoolArr.Concat(pool._powerUpsPoolArr).Concat(pool.coinPatternArr).Concat(pool.lukaPoolArr).Append(pool._middleTree))
+		{
+			pooled.SetActiveRecursively(false);
+		}
 	}
 
 	static GameObject Pooled(string name)

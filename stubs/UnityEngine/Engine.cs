@@ -67,7 +67,6 @@ namespace UnityEngine
 				return;
 			}
 			foreach (GameObject go in Live()) DestroyNow(go);
-			objects.Clear();
 			touching.Clear();
 			building = new List<GameObject>();
 			builder();
