@@ -116,12 +116,12 @@ public static class Program
 			Console.WriteLine("no object " + name);
 			return;
 		}
-		Console.WriteLine(Engine.PathOf(go) + " at " + go.transform.position + (go.active ? " active" : " inactive"));
+		Console.WriteLine(Engine.PathOf(go) + " at " + go.transform.position + " rotation " + go.transform.rotation + (go.active ? " active" : " inactive"));
 		for (int i = 0; i < go.transform.childCount; i++) Console.WriteLine("  child " + go.transform.GetChild(i).name);
 		foreach (Component c in go.components)
 		{
 			if (c is Transform) continue;
-			Console.WriteLine("  " + c.GetType().Name);
+			Console.WriteLine("  " + c.GetType().Name + (c is Animation ? " " + c : ""));
 			foreach (MemberInfo m in c.GetType().GetMembers(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 			{
 				FieldInfo f = m as FieldInfo;

@@ -323,7 +323,7 @@ public static class Scenes
 		click.FbButton = Button("FbButton", menu, "fb_button");
 		click.grid = Obj("grid", menu, 0, -137.095f, 0);
 		click.bgGrid = Obj("bgGrid", menu, 0, -137.095f, 0);
-		menuBack.RateDialogBox = Obj("RateDialogBox", menu);
+		menuBack.RateDialogBox = Obj("RateDialogBox", ui);
 		Label("Text", menuBack.RateDialogBox, "Rate this app?");
 		menuBack.RateDialogBox.SetActiveRecursively(false);
 

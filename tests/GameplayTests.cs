@@ -211,16 +211,17 @@ public class GameplayTests
 	public void LukaKillsTheRunnerOrDiesUnderAJump()
 	{
 		Play play = Run("TUTORIAL=0");
-		GameObject luka = Place(Pool.lukaPoolArr[0], 0, 60);
-		luka.transform.position = new Vector3(0, 1, 60);
+		GameObject luka = Place(Pool.lukaPoolArr[0], 0, 60.3f);
+		luka.transform.position = new Vector3(0, 1, 60.3f);
 		RunTo(play, 30);
 		play.Do("key jump");
 		string printed = play.Do("run 0.6");
 		Assert.Contains("Luka  Top Hits User", printed);
 		Assert.Equal(50, Score.coins);
 		Assert.Equal(GameState.GameRunning, Main.gameState);
-		play.Do("run 0.3");
+		play.Do("run 0.4");
 		Assert.False(luka.transform.GetChild(0).gameObject.active);
+		Assert.Equal(1, typeof(ScoreManager).GetField("lukaHitCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Score));
 		Place(Pool.lukaPoolArr[1], 0, Runner.position.z + 20).transform.position = new Vector3(0, 1, Runner.position.z + 20);
 		Assert.Contains("Luka Hits User", play.Do("run 1"));
 		Assert.Equal(GameState.GameOver, Main.gameState);

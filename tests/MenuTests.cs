@@ -222,6 +222,18 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void EachWayBackToTheMenuLeavesTheRateDialogShut()
+	{
+		Play play = Menu("Todaydate=" + today, "rateapp=2");
+		foreach (string way in new[] { "click ShopClickBtn|run 0.1|click HomeButtonClick", "click ShopClickBtn|run 0.1|key escape", "click MissionBtnClick|run 0.1|click BackButtonOnMissionClick" })
+		{
+			play.Do(way.Split('|'));
+			Assert.NotNull(Play.Find("Main_menuHUD"));
+			Assert.Null(Play.Find("RateDialogBox"));
+		}
+	}
+
+	[Fact]
 	public void PauseFreezesTheRunAndResumeGoesOn()
 	{
 		Play play = Menu("Todaydate=" + today);

@@ -51,6 +51,8 @@ namespace UnityEngine
 		{
 			if (propertyName == "_MainTex") mainTexture = texture;
 		}
+
+		public override string ToString() { return mainTexture == null ? "no texture" : mainTexture.name; }
 	}
 
 	public class Renderer : Component
@@ -125,6 +127,12 @@ namespace UnityEngine
 		}
 
 		public bool isPlaying { get { return states.Exists(s => s.playing); } }
+
+		public override string ToString()
+		{
+			AnimationState state = states.Find(s => s.playing);
+			return state == null ? "stopped" : "playing " + state.name;
+		}
 
 		public void AddClip(AnimationClip newClip, string newName)
 		{
@@ -205,6 +213,7 @@ namespace UnityEngine
 	public class CharacterController : Collider
 	{
 		public bool isGrounded;
+		internal List<Collider> contacts = new List<Collider>();
 
 		/// <summary>
 		/// Moves, stops at ground level (y = 0), then reports the colliders it touches.

@@ -378,18 +378,18 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// The non-trigger colliders that the controller's box touches get OnControllerColliderHit
-		/// sent to the controller's object.
+		/// A non-trigger collider that the controller's box comes to touch gets
+		/// OnControllerColliderHit sent to the controller's object once, not again while the contact
+		/// lasts, as the engine's controller stops at a surface instead of passing into it.
 		/// </summary>
 		internal static void Hits(CharacterController controller)
 		{
-			foreach (Collider other in Colliders())
+			List<Collider> touched = Colliders().FindAll(other => !other.isTrigger && other.transform.root != controller.transform.root && controller.Touches(other));
+			foreach (Collider other in touched)
 			{
-				if (!other.isTrigger && other.gameObject.selfActive && other.transform.root != controller.transform.root && controller.Touches(other))
-				{
-					controller.gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit(other));
-				}
+				if (!controller.contacts.Contains(other)) controller.gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit(other));
 			}
+			controller.contacts = touched;
 		}
 
 		/// <summary>
