@@ -1,6 +1,7 @@
 /*
  * While the object named MainPlayer is inside this trigger, the player's Point child is held at
- * local (0,1,0) every frame. Otherwise it is restored to the local position read at start.
+ * local (0,1,0) every frame. When it leaves, the point is put back once to the local position it
+ * had as the runner entered; otherwise this trigger leaves the point alone.
  */
 using UnityEngine;
 
@@ -23,22 +24,23 @@ public class CameraDownScript : MonoBehaviour
 		{
 			_playerCamPoint.transform.localPosition = new Vector3(0,1,0);
 		}
-		else
-		{
-			_playerCamPoint.transform.localPosition = pointPos;
-		}	
 	}
 
 	void OnTriggerEnter(Collider _collider)
 	{
 		if(_collider.gameObject.name == "MainPlayer")
 		{
+			pointPos = _playerCamPoint.transform.localPosition;
 			_enteredFlag = true;
 		}
 	}
 
 	void OnTriggerExit(Collider _collider)
 	{
+		if (_enteredFlag)
+		{
+			_playerCamPoint.transform.localPosition = pointPos;
+		}
 		_enteredFlag = false;
 	}
 }

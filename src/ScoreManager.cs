@@ -44,22 +44,26 @@ public class ScoreManager : MonoBehaviour {
 		{
 			CoinText.text = coins.ToString();
 			ScoreLabel.text = distance.ToString();
-			if(mainScript.playerState == PlayerState.DoubleScorer)
+			// A doubler counts in either power-up slot, and each multiplier falls back once
+			// neither slot holds its doubler.
+			if(mainScript.playerState == PlayerState.DoubleScorer || mainScript.playerStateTwo == PlayerState.DoubleScorer)
 			{
 				// Each finished mission raises the score multiplier: the base is 1 + mission and a
 				// score doubler gives 2 + 2*mission, so at mission 3 the values are 4x and 8x.
 				distMultiplier = 2 + (2*GetMissionNumber());
 			}	
+			else
+			{
+				distMultiplier = 1 + (1*GetMissionNumber());
+			}
 			
-			if(mainScript.playerState == PlayerState.CoinDoubler)
+			if(mainScript.playerState == PlayerState.CoinDoubler || mainScript.playerStateTwo == PlayerState.CoinDoubler)
 			{
 				multiplier = 2;
 			}
-			
-			if(mainScript.playerState == PlayerState.Ordinary)
+			else
 			{
 				multiplier = 1;
-				distMultiplier = 1 + (1*GetMissionNumber());
 			}
 			MultiplyerLabel.text = distMultiplier.ToString() + "x";
 			

@@ -158,6 +158,34 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void DoublersWorkInTheSecondSlotAfterTheFirstEnds()
+	{
+		Play play = Run("TUTORIAL=0", "CoinDoubler=2");
+		Main.SetPlayerState(PlayerState.Invincible);
+		Main.SetPlayerState(PlayerState.CoinDoubler);
+		foreach (string wait in new[] { "run 0.1", "run 7.4" })
+		{
+			play.Do(wait);
+			int coins = Score.coins;
+			Score.CoinsCollected(5);
+			Assert.Equal(coins + 10, Score.coins);
+		}
+		Assert.Equal(PlayerState.Ordinary, Main.playerState);
+		play = Run("TUTORIAL=0", "MISSION=1", "MULTIPLIER=2");
+		Main.SetPlayerState(PlayerState.Invincible);
+		Main.SetPlayerState(PlayerState.DoubleScorer);
+		foreach (string wait in new[] { "run 0.1", "run 7.4" })
+		{
+			play.Do(wait);
+			int distance = Score.distance;
+			play.Do("run 0.1");
+			Assert.Equal(distance + 24, Score.distance);
+			Assert.Equal("4x", Play.Get<UILabel>("MultiplierLabel").text);
+		}
+		Assert.Equal(PlayerState.Ordinary, Main.playerState);
+	}
+
+	[Fact]
 	public void DistanceGrowsByTheMultiplierEachFrame()
 	{
 		Play play = Run("TUTORIAL=0", "MISSION=2");
@@ -286,11 +314,22 @@ public class GameplayTests
 	{
 		Play play = Run();
 		Main.SetPlayerState(PlayerState.Invincible);
-		UnityEngine.Object.Instantiate(Play.Get<ABCD>("GameManager").platform2, new Vector3(0, 0, 45), Quaternion.identity);
+		foreach (float z in new float[] { 45, 90 })
+		{
+			UnityEngine.Object.Instantiate(Play.Get<ABCD>("GameManager").platform2, new Vector3(0, 0, z), Quaternion.identity);
+		}
 		RunTo(play, 72);
 		Assert.Equal(new Vector3(0, 1, 0), Runner.Find("Point").localPosition);
 		RunTo(play, 85);
 		Assert.Equal(new Vector3(0, 7, -12), Runner.Find("Point").localPosition);
+		RunTo(play, 117);
+		Assert.Equal(new Vector3(0, 1, 0), Runner.Find("Point").localPosition);
+		play = Run("TUTORIAL=0");
+		UnityEngine.Object.Instantiate(Play.Get<ABCD>("GameManager").platform2, new Vector3(0, 0, 135), Quaternion.identity);
+		Place(Pool._obstaclePoolArr[0], 0, 30);
+		play.Do("run 1.5");
+		Assert.Equal(GameState.GameOver, Main.gameState);
+		Assert.Equal(new Vector3(0, 6, -6), Runner.Find("Point").localPosition);
 	}
 
 	[Fact]
