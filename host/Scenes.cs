@@ -325,7 +325,6 @@ public static class Scenes
 		click.bgGrid = Obj("bgGrid", menu, 0, -137.095f, 0);
 		menuBack.RateDialogBox = Obj("RateDialogBox", ui);
 		Label("Text", menuBack.RateDialogBox, "Rate this app?");
-		menuBack.RateDialogBox.SetActiveRecursively(false);
 
 		GameObject play = click.Game_playHUD = Obj("Game_playHUD", ui);
 		play.AddComponent<GamePlayBackHandleScript>().clickManager = click;
@@ -398,7 +397,7 @@ public static class Scenes
 		main.Jump = Label("Jump", ui, "Swipe up to jump").gameObject;
 		main.Left = Label("Left", ui, "Swipe left").gameObject;
 		main.Right = Label("Right", ui, "Swipe right").gameObject;
-		foreach (GameObject hidden in new GameObject[] { play, pause, over, shop, me, missions, click.Splash, click.DailyCoinsToken, score.MissionToken, main.Roll, main.Jump, main.Left, main.Right })
+		foreach (GameObject hidden in new GameObject[] { menuBack.RateDialogBox, play, pause, over, shop, me, missions, click.Splash, click.DailyCoinsToken, score.MissionToken, main.Roll, main.Jump, main.Left, main.Right })
 		{
 			hidden.SetActiveRecursively(false);
 		}

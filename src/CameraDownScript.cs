@@ -15,7 +15,6 @@ public class CameraDownScript : MonoBehaviour
 	{
 		_enteredFlag = false;
 		_playerCamPoint = GameObject.Find ("/MainPlayer/Point");
-		pointPos = _playerCamPoint.transform.localPosition;
 	}
 	
 	void Update () 
