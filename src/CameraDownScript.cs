@@ -36,10 +36,10 @@ public class CameraDownScript : MonoBehaviour
 
 	void OnTriggerExit(Collider _collider)
 	{
-		if (_enteredFlag)
+		if (_enteredFlag && _collider.gameObject.name == "MainPlayer")
 		{
 			_playerCamPoint.transform.localPosition = pointPos;
+			_enteredFlag = false;
 		}
-		_enteredFlag = false;
 	}
 }

@@ -492,7 +492,7 @@ public class PlayerControllerScript : MonoBehaviour {
 	void ManageAnimations()
 	{
 
-		if (playerAnimation == PlayerAnimations.None)
+		if (playerAnimation == PlayerAnimations.Run)
 		{
 			PlayRunAnimation();
 			return;

@@ -71,6 +71,7 @@ public class GameplayTests
 		Assert.True(rig.IsPlaying("step_left"));
 		play.Do("run 0.3", "swipe left", "run 0.3");
 		Assert.Equal(-5.5f, Runner.position.x);
+		Assert.True(rig.IsPlaying("run"));
 		play.Do("swipe right", "swipe right", "run 0.2", "swipe right", "run 0.5");
 		Assert.Equal(5.5f, Runner.position.x);
 		play.Do("key jump", "run 0.1");
