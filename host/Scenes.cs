@@ -128,7 +128,7 @@ public static class Scenes
 	/// pools in the scene, inactive at start: obstacles in the order the tutorial's indices
 	/// expect, power-ups, the middle tree, coin patterns and Luka enemies.
 	/// </summary>
-	static void Track(ABCD track, ObjectPoolingScript pool)
+	static void Track(PlatformGenerator track, ObjectPoolingScript pool)
 	{
 		GameObject coin = Obj("Coin", null);
 		Box(coin, "Coins", true, 1.5f, 1.5f, 1.5f);
@@ -311,7 +311,7 @@ public static class Scenes
 
 		ObjectPoolingScript pool = manager.AddComponent<ObjectPoolingScript>();
 		manager.AddComponent<SwipeScript>();
-		ABCD track = manager.AddComponent<ABCD>();
+		PlatformGenerator track = manager.AddComponent<PlatformGenerator>();
 		Runner(click);
 		Track(track, pool);
 

@@ -317,7 +317,7 @@ public class GameplayTests
 		Main.SetPlayerState(PlayerState.Invincible);
 		foreach (float z in new float[] { 45, 90 })
 		{
-			UnityEngine.Object.Instantiate(Play.Get<ABCD>("GameManager").platform2, new Vector3(0, 0, z), Quaternion.identity);
+			UnityEngine.Object.Instantiate(Play.Get<PlatformGenerator>("GameManager").platform2, new Vector3(0, 0, z), Quaternion.identity);
 		}
 		RunTo(play, 72);
 		Assert.Equal(new Vector3(0, 1, 0), Runner.Find("Point").localPosition);
@@ -326,7 +326,7 @@ public class GameplayTests
 		RunTo(play, 117);
 		Assert.Equal(new Vector3(0, 1, 0), Runner.Find("Point").localPosition);
 		play = Run("TUTORIAL=0");
-		UnityEngine.Object.Instantiate(Play.Get<ABCD>("GameManager").platform2, new Vector3(0, 0, 135), Quaternion.identity);
+		UnityEngine.Object.Instantiate(Play.Get<PlatformGenerator>("GameManager").platform2, new Vector3(0, 0, 135), Quaternion.identity);
 		Place(Pool._obstaclePoolArr[0], 0, 30);
 		play.Do("run 1.5");
 		Assert.Equal(GameState.GameOver, Main.gameState);

@@ -8,7 +8,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class ABCD : MonoBehaviour 
+public class PlatformGenerator : MonoBehaviour 
 {
 	public GameObject emptyGO;
 	public GameObject[] emptyArray;
