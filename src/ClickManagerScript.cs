@@ -196,14 +196,14 @@ public class ClickManagerScript : MonoBehaviour {
 		// over 0.5 s; shareButtonBool starts false, so the first call uses the first position.
 		if(!shareButtonBool)
 		{
-			TweenPosition.Begin(bgGrid.gameObject, 0.5f, new Vector3(0f, 21.81496f, 0f));
-			TweenPosition.Begin(grid.gameObject, 0.5f, new Vector3(0f, 21.81496f, 0f));
+			TweenPosition.Begin(bgGrid, 0.5f, new Vector3(0f, 21.81496f, 0f));
+			TweenPosition.Begin(grid, 0.5f, new Vector3(0f, 21.81496f, 0f));
 			shareButtonBool=true;
 		}
 		else
 		{
-			TweenPosition.Begin(bgGrid.gameObject, 0.5f, new Vector3(0f, -137.095f, 0f));
-			TweenPosition.Begin(grid.gameObject, 0.5f, new Vector3(0f, -137.095f, 0f));
+			TweenPosition.Begin(bgGrid, 0.5f, new Vector3(0f, -137.095f, 0f));
+			TweenPosition.Begin(grid, 0.5f, new Vector3(0f, -137.095f, 0f));
 			shareButtonBool=false;
 		}
 		
@@ -236,7 +236,7 @@ public class ClickManagerScript : MonoBehaviour {
 		// holding back does not pause again every frame.
 		Time.timeScale = 0;
 		Game_pauseHUD.SetActiveRecursively(true);
-		TweenPosition.Begin(MovingPanel_GamePauseHUD.gameObject, 0.5f, new Vector3(56.9537f,0f, 15.66136f));
+		TweenPosition.Begin(MovingPanel_GamePauseHUD, 0.5f, new Vector3(56.9537f,0f, 15.66136f));
 	}
 
 	//Make progress power image visible
@@ -330,7 +330,7 @@ public class ClickManagerScript : MonoBehaviour {
 		// timeScale 0; the 0.6 s delay lets the 0.5 s slide-out finish before the HUD is
 		// deactivated.
 		_gameStateValue.gameState = GameState.GameRunning;
-		TweenPosition.Begin(MovingPanel_GamePauseHUD.gameObject, 0.5f, new Vector3(-65.36075f,0.0f,0.0f));
+		TweenPosition.Begin(MovingPanel_GamePauseHUD, 0.5f, new Vector3(-65.36075f,0.0f,0.0f));
 		Invoke("DisableGamePauseHUD", 0.6f);
 	}
 	

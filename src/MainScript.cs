@@ -65,7 +65,7 @@ public class MainScript : MonoBehaviour {
 
 		if (gameState == GameState.GameRunning)
 {
-			timeCounter += 1 * Time.deltaTime;
+			timeCounter += Time.deltaTime;
 			
 			if(playerState != PlayerState.Sprinter && playerStateTwo != PlayerState.Sprinter)
 			{
@@ -100,8 +100,7 @@ public class MainScript : MonoBehaviour {
 
 			gameOver = true;
 
-			int playerScore = scoreManager.distance;
-			SendScoreEventFlurry( playerScore );
+			SendScoreEventFlurry(scoreManager.distance);
 		}
 			
 

@@ -135,7 +135,7 @@ public class ObjectPoolingScript : MonoBehaviour
 		}
 		for(int i = 0; i < quantity; i++)
 		{
-			SetObjectInScene(SelectFromPool(), _obsPos + new Vector3(0.0f,0.0f, ((((k) * (15+spaceToAdd))*i))-(15+spaceToAdd)));
+			SetObjectInScene(SelectFromPool(), _obsPos + new Vector3(0.0f,0.0f, k * (15+spaceToAdd) * i - (15+spaceToAdd)));
 		}
 	}
 	

@@ -187,7 +187,7 @@ public class PlayerControllerScript : MonoBehaviour {
 			// Grounded gravity is 100; a roll swipe in the air raises it to 500 to pull the runner
 			// down fast, and landing resets it here.
 			gravity = 100f;
-			moveDirection = new Vector3(moveDirection.x, moveDirection.y, 1 * speed);
+			moveDirection = new Vector3(moveDirection.x, moveDirection.y, speed);
 
 			// A stomp on an enemy's top sets lukaHitOnTop, which bounces the runner as if a jump
 			// had been pressed on the next grounded frame.

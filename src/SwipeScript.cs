@@ -56,7 +56,7 @@ public class SwipeScript : MonoBehaviour {
 				
 				if((_angleSwipe > 45)	&&	(_angleSwipe <=	135))
 				{
-					if((xSign) == 1)
+					if(xSign == 1)
 					{
 						swipeDirection = SwipeDirection.RIGHT;
 						Invoke("ResetSwipe",0.0000001f);	

@@ -77,7 +77,7 @@ public class WaypointsScript : MonoBehaviour
 			// random each time.
 			powerUpTime = 4 * Random.Range(1,4);
 			
-			if((poolingScript).FetchPowerUpOccurence % powerUpTime == 0 && (poolingScript).FetchPowerUpOccurence > 0)
+			if(poolingScript.FetchPowerUpOccurence % powerUpTime == 0 && poolingScript.FetchPowerUpOccurence > 0)
 			{
 				// This reads _numIdx before the obstacles below pick a new lane, so the power-up
 				// uses the last obstacle's lane.
@@ -95,8 +95,7 @@ public class WaypointsScript : MonoBehaviour
 				}
 				else if(poolingScript.FetchEmptyLane > 0 && poolingScript.FetchEmptyLane % 5 == 0)
 				{
-					var indexVar = poolingScript._numIdx;
-					poolingScript.PlaceCoinPattern(_checkPoint.transform.position + new Vector3(_changePlayerPosX[indexVar],0.0f,0.0f),Quaternion.identity);
+					poolingScript.PlaceCoinPattern(_checkPoint.transform.position + new Vector3(_changePlayerPosX[poolingScript._numIdx],0.0f,0.0f),Quaternion.identity);
 				}			
 				else if(poolingScript.FetchEmptyLane > 0 && poolingScript.FetchEmptyLane % 2 == 0)
 				{
