@@ -21,7 +21,7 @@ public class CameraDownScript : MonoBehaviour
 	{
 		if (_enteredFlag) 
 		{
-			_playerCamPoint.transform.localPosition = new Vector3(0,1,0);
+			_playerCamPoint.transform.localPosition = Vector3.up;
 		}
 	}
 

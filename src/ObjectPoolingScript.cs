@@ -59,7 +59,7 @@ public class ObjectPoolingScript : MonoBehaviour
 	{
 		for(int i = 0; i < _coinsToCreateInPool;i++)
 		{
-			_coinPool[i] = (GameObject)Instantiate(_coinPrefab, new Vector3(0.0f, 0.0f, 0.0f), Quaternion.identity);
+			_coinPool[i] = (GameObject)Instantiate(_coinPrefab, Vector3.zero, Quaternion.identity);
 			_coinPool[i].SetActiveRecursively(false);
 		}
 	}

@@ -13,7 +13,7 @@ public class PowerViewScript : MonoBehaviour {
 	void Start () 
 	{
 		mainScript = GameObject.Find("GameManager").GetComponent<MainScript>();
-		customRotVec = new Vector3(0.0f,1.0f,0.0f);
+		customRotVec = Vector3.up;
 	}
 	
 	// Update is called once per frame
