@@ -11,7 +11,7 @@ public class CoinsScript : MonoBehaviour
 {
 	bool _coinMoves;
 	GameObject player;
-	GameObject gameMmgr;
+	GameObject gameMngr;
 	Vector3 _coinInitPos; 
 	bool isActivated;
 	MainScript mainScript;
@@ -19,7 +19,7 @@ public class CoinsScript : MonoBehaviour
 	void Start () 
 	{	
 			player = GameObject.FindWithTag ("Player");
-			gameMmgr = GameObject.Find("GameManager");
+			gameMngr = GameObject.Find("GameManager");
 			_coinMoves = false;
 
 			if (this.gameObject.tag == "CoinPat") 
@@ -67,7 +67,7 @@ public class CoinsScript : MonoBehaviour
 			if(_collider.gameObject.tag == "Player")
 			{
 				this.gameObject.SetActiveRecursively(false);
-				gameMmgr.GetComponent<ScoreManager>().CoinsCollected(1);
+				gameMngr.GetComponent<ScoreManager>().CoinsCollected(1);
 			}
 		}
 	}
